@@ -85,6 +85,23 @@ namespace G_Flow
 			//
 			InitializeComponent();
 			MyRandom = new Random();
+			CreatePlayerAndEnemys();
+			PlayerStatLabel.Visible = false;
+			LabelX.Visible = false;
+			LabelY.Visible = false;
+			IsDebugOn = false;
+
+			// On Windows Mobile this makes the title-bar button minimize the form rather than
+			// close it. Exit in the menu closes it.
+			this.MinimizeBox = true;
+
+		}
+
+		/// <summary>
+		/// Sets up the player, its ring chain and the enemies, for the constructor and for Reset.
+		/// </summary>
+		private void CreatePlayerAndEnemys()
+		{
 			// ClientSize is already 480 by 588 from InitializeComponent, so the player starts at
 			// (240, 294), the same point the enemies drift toward.
 			playerOne = new Player(((this.ClientSize.Width)/2),(this.ClientSize.Height)/2, 24, 24,100,100);
@@ -102,10 +119,6 @@ namespace G_Flow
 			// rings and kills fill the rest one at a time.
 			playerOne.PlayersAddons[0].AddonType = 1;
 			playerOne.PlayersAddons[1].AddonType = 1;
-			PlayerStatLabel.Visible = false;
-			LabelX.Visible = false;
-			LabelY.Visible = false;
-			IsDebugOn = false;
 			//----------Create Enemys--------------
 			Enemys = new Enemy[MaxEnemys];
 			for(int tempEnemyCount = 0; tempEnemyCount < MaxEnemys;tempEnemyCount++)
@@ -126,11 +139,6 @@ namespace G_Flow
 					Enemys[tempEnemyCount].EnemyAddons[tempAddonCount].AddonType = MyRandom.Next(0,2);
 				}
 			}
-
-			// On Windows Mobile this makes the title-bar button minimize the form rather than
-			// close it. Exit in the menu closes it.
-			this.MinimizeBox = true;
-
 		}
 
 		/// <summary>
@@ -795,13 +803,13 @@ namespace G_Flow
 							Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].Pos.X+=Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].OffsetX*millisecondsElapsed/64;
 							Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].Pos.Y+=Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].OffsetY*millisecondsElapsed/64;
 							//----------Steer Addon Towards Target Direction----
-							if(Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].OffsetX < Enemys[tempEnemyCount].TargetOffsetX)
+							if(Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].OffsetX < Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].TargetOffsetX)
 								Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].OffsetX+=Enemys[tempEnemyCount].SteerSpeed;
-							if(Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].OffsetX > Enemys[tempEnemyCount].TargetOffsetX)
+							if(Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].OffsetX > Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].TargetOffsetX)
 								Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].OffsetX-=Enemys[tempEnemyCount].SteerSpeed;
-							if(Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].OffsetY < Enemys[tempEnemyCount].TargetOffsetY)
+							if(Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].OffsetY < Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].TargetOffsetY)
 								Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].OffsetY+=Enemys[tempEnemyCount].SteerSpeed;
-							if(Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].OffsetY > Enemys[tempEnemyCount].TargetOffsetY)
+							if(Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].OffsetY > Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].TargetOffsetY)
 								Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].OffsetY-=Enemys[tempEnemyCount].SteerSpeed;
 							//----------Calculate New Direction After 30 Frames Have Passed--
 							Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].TimeToNewDirection--;
@@ -948,6 +956,7 @@ namespace G_Flow
 			// menuItem6
 			// 
 			this.menuItem6.Text = "Reset";
+			this.menuItem6.Click += new System.EventHandler(this.menuItem6_Click);
 			// 
 			// menuItem7
 			// 
@@ -1072,6 +1081,12 @@ namespace G_Flow
 				LabelY.Visible = false;
 				IsDebugOn = false;
 			}
+		}
+
+		private void menuItem6_Click(object sender, System.EventArgs e)
+		{
+			Highscore = 0;
+			CreatePlayerAndEnemys();
 		}
 
 		private void menuItem7_Click(object sender, System.EventArgs e)

@@ -202,6 +202,42 @@ namespace G_Flow.Tests
 		}
 
 		[Fact]
+		public void AFreedRingSteersTowardItsOwnHeading()
+		{
+			Enemy enemy = Enemys[0];
+			enemy.DOA = false;
+			enemy.TargetOffsetX = -3;
+			enemy.TargetOffsetY = 3;
+			PlayerAddon ring = enemy.EnemyAddons[0];
+			ring.AddonType = 0;
+			ring.Pos = new Vector2D(400, 294);
+			ring.OffsetX = ring.OffsetY = 0;
+			ring.TargetOffsetX = 3;
+			ring.TargetOffsetY = -3;
+			ring.TimeToNewDirection = 10;
+			Paint();
+
+			Assert.True(ring.OffsetX > 0);
+			Assert.True(ring.OffsetY < 0);
+		}
+
+		[Fact]
+		public void ResetStartsTheGameAgainAndKeepsTheOptions()
+		{
+			Enemys[0].Pos = new Vector2D(240, 294);
+			Paint();
+			Assert.Equal(200, Score);
+			Click("DebugToggleButton");
+
+			Click("menuItem6");
+			Assert.Equal(0, Score);
+			Assert.Equal(20, Enemys.Count(enemy => enemy.DOA));
+			Assert.Equal(2, Player.PlayersAddons.Count(ring => ring.AddonType == 1));
+			Assert.Equal(240, Player.Pos.X);
+			Assert.True((bool)Field("IsDebugOn"));
+		}
+
+		[Fact]
 		public void OptionsShowAndHideAboutDebugLinesAndFramerate()
 		{
 			Label about = (Label)Field("LabelAbout");
