@@ -111,7 +111,7 @@ namespace G_Flow
 			{
 				//----------Create Random satelites---
 				bool upOrDown = false;
-				if(MyRandom.Next(0,1) > 0)
+				if(MyRandom.Next(0,2) > 0)
 					upOrDown = true;
 				playerOne.PlayersAddons[tempInt] = new PlayerAddon(playerOne.Pos.X,playerOne.Pos.Y,MYPS,MyRandom.Next(6,18),upOrDown,12.0f,2);
 			}
@@ -130,7 +130,7 @@ namespace G_Flow
 				{
 					//----------Create Random satelites---
 					bool upOrDown = false;
-					if(MyRandom.Next(0,1) > 0)
+					if(MyRandom.Next(0,2) > 0)
 						upOrDown = true;
 					Enemys[tempEnemyCount].EnemyAddons[tempAddonCount] = new PlayerAddon(Enemys[tempEnemyCount].Pos.X,Enemys[tempEnemyCount].Pos.Y,MYPS,MyRandom.Next(6,18),upOrDown,100.0f,2);
 					// Each enemy ring is randomly type 0 or 1, as Next's upper bound is exclusive.
@@ -440,7 +440,8 @@ namespace G_Flow
 									for(int tempWaveCount = 0; tempWaveCount < 23; tempWaveCount++)
 									{
 										if(playerOne.PlayersAddons[tempWaveCount].AddonType == 1)
-											myBackBufferGraphics.DrawEllipse(new Pen(System.Drawing.Color.Black,playerOne.PlayersAddons[tempWaveCount].Health/2),(int)Math.Round(playerOne.PlayersAddons[tempWaveCount].Pos.X - (playerOne.PlayersAddons[tempWaveCount].Size/2)),
+											using(Pen tempPen = new Pen(System.Drawing.Color.Black,playerOne.PlayersAddons[tempWaveCount].Health/2))
+											myBackBufferGraphics.DrawEllipse(tempPen,(int)Math.Round(playerOne.PlayersAddons[tempWaveCount].Pos.X - (playerOne.PlayersAddons[tempWaveCount].Size/2)),
 												(int)Math.Round(playerOne.PlayersAddons[tempWaveCount].Pos.Y - (playerOne.PlayersAddons[tempWaveCount].Size/2)),
 												playerOne.PlayersAddons[tempWaveCount].CurrentSize,
 												playerOne.PlayersAddons[tempWaveCount].CurrentSize);
@@ -490,7 +491,8 @@ namespace G_Flow
 			{
 				if(playerOne.PlayersAddons[tempPAdd].AddonType == 1)
 				{
-						myBackBufferGraphics.DrawEllipse(new Pen(System.Drawing.Color.DarkGray,playerOne.PlayersAddons[tempPAdd].Health/4),(int)Math.Round(playerOne.PlayersAddons[tempPAdd].Pos.X - (playerOne.PlayersAddons[tempPAdd].Size/2)),
+						using(Pen tempPen = new Pen(System.Drawing.Color.DarkGray,playerOne.PlayersAddons[tempPAdd].Health/4))
+						myBackBufferGraphics.DrawEllipse(tempPen,(int)Math.Round(playerOne.PlayersAddons[tempPAdd].Pos.X - (playerOne.PlayersAddons[tempPAdd].Size/2)),
 							(int)Math.Round(playerOne.PlayersAddons[tempPAdd].Pos.Y - (playerOne.PlayersAddons[tempPAdd].Size/2)),
 							playerOne.PlayersAddons[tempPAdd].CurrentSize,
 							playerOne.PlayersAddons[tempPAdd].CurrentSize);
@@ -515,7 +517,8 @@ namespace G_Flow
 
 			//--------Actual Player Drawing------
 			
-			myBackBufferGraphics.FillEllipse(new SolidBrush(System.Drawing.Color.YellowGreen),(int)Math.Round(playerOne.Pos.X - (playerOne.SizeXDiv2)),
+			using(SolidBrush tempBrush = new SolidBrush(System.Drawing.Color.YellowGreen))
+			myBackBufferGraphics.FillEllipse(tempBrush,(int)Math.Round(playerOne.Pos.X - (playerOne.SizeXDiv2)),
 				(int)Math.Round(playerOne.Pos.Y - (playerOne.SizeYDiv2)), playerOne.SizeX, playerOne.SizeY);
 			myBackBufferGraphics.DrawEllipse(BlackLine,(int)Math.Round(playerOne.Pos.X - (playerOne.SizeXDiv2)),
 				(int)Math.Round(playerOne.Pos.Y - (playerOne.SizeYDiv2)), playerOne.SizeX, playerOne.SizeY);
@@ -733,7 +736,7 @@ namespace G_Flow
 								}
 							}
 							Vector2D tempVec = new Vector2D(0,0);
-							for(int tempB = 0; tempB < 2; tempB++)
+							int tempB = tempEnemyAddons;
 							{
 								if(tempB == 0)
 								{
@@ -904,6 +907,15 @@ namespace G_Flow
 				{
 					components.Dispose();
 				}
+				DisposeBackBuffer();
+				BlackLine.Dispose();
+				GreyLine.Dispose();
+				RedLine.Dispose();
+				BlueLine.Dispose();
+				CyanLine.Dispose();
+				PlayerBrushRed.Dispose();
+				TextBrushBlue.Dispose();
+				myFont.Dispose();
 			}
 			base.Dispose( disposing );
 		}
