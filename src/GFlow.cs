@@ -380,16 +380,13 @@ namespace G_Flow
 						}
 					}
 					Vector2D tempVec = new Vector2D(0,0);
-					for(int tempB = 0; tempB < 23; tempB++)
+					if(tempA == 0)
 					{
-						if(tempA == 0)
-						{
-							tempVec = new Vector2D(playerOne.Pos.X-playerOne.PlayersAddons[tempA].Pos.X,playerOne.Pos.Y-playerOne.PlayersAddons[tempA].Pos.Y);
-						}
-						else
-						{
-							tempVec = new Vector2D(playerOne.PlayersAddons[tempA-1].Pos.X-playerOne.PlayersAddons[tempA].Pos.X,playerOne.PlayersAddons[tempA-1].Pos.Y-playerOne.PlayersAddons[tempA].Pos.Y);
-						}
+						tempVec = new Vector2D(playerOne.Pos.X-playerOne.PlayersAddons[tempA].Pos.X,playerOne.Pos.Y-playerOne.PlayersAddons[tempA].Pos.Y);
+					}
+					else
+					{
+						tempVec = new Vector2D(playerOne.PlayersAddons[tempA-1].Pos.X-playerOne.PlayersAddons[tempA].Pos.X,playerOne.PlayersAddons[tempA-1].Pos.Y-playerOne.PlayersAddons[tempA].Pos.Y);
 					}
 					float tempDist = (float)Math.Sqrt((tempVec.X*tempVec.X)+(tempVec.Y*tempVec.Y));
 					// Spring toward the ring ahead. Beyond 2.2 Size the ring closes a fifth of the
@@ -736,32 +733,29 @@ namespace G_Flow
 								}
 							}
 							Vector2D tempVec = new Vector2D(0,0);
-							int tempB = tempEnemyAddons;
+							if(tempEnemyAddons == 0)
 							{
-								if(tempB == 0)
-								{
-									tempVec = new Vector2D(Enemys[tempEnemyCount].Pos.X-Enemys[tempEnemyCount].EnemyAddons[tempB].Pos.X,Enemys[tempEnemyCount].Pos.Y-Enemys[tempEnemyCount].EnemyAddons[tempB].Pos.Y);
-								}
-								else
-								{
-									tempVec = new Vector2D(Enemys[tempEnemyCount].EnemyAddons[tempB-1].Pos.X-Enemys[tempEnemyCount].EnemyAddons[tempB].Pos.X,Enemys[tempEnemyCount].EnemyAddons[tempB-1].Pos.Y-Enemys[tempEnemyCount].EnemyAddons[tempB].Pos.Y);
-								}
-								float tempDist = (float)Math.Sqrt((tempVec.X*tempVec.X)+(tempVec.Y*tempVec.Y));
-								if(tempDist < Enemys[tempEnemyCount].EnemyAddons[tempB].Size*2.2f)
-								{
-									tempVec.X = tempVec.X/2;
-									tempVec.Y = tempVec.Y/2;
-									if(tempDist < Enemys[tempEnemyCount].EnemyAddons[tempB].Size * 1.5f)
-									{
-										tempVec.X = tempVec.X/32;
-										tempVec.Y = tempVec.Y/32;
-									}
-								}
-								// Enemy rings close a tenth of the gap per frame after the same
-								// damping, half the player chain's rate.
-								Enemys[tempEnemyCount].EnemyAddons[tempB].Pos.X+=tempVec.X/10;
-								Enemys[tempEnemyCount].EnemyAddons[tempB].Pos.Y+=tempVec.Y/10;
+								tempVec = new Vector2D(Enemys[tempEnemyCount].Pos.X-Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].Pos.X,Enemys[tempEnemyCount].Pos.Y-Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].Pos.Y);
 							}
+							else
+							{
+								tempVec = new Vector2D(Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons-1].Pos.X-Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].Pos.X,Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons-1].Pos.Y-Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].Pos.Y);
+							}
+							float tempDist = (float)Math.Sqrt((tempVec.X*tempVec.X)+(tempVec.Y*tempVec.Y));
+							if(tempDist < Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].Size*2.2f)
+							{
+								tempVec.X = tempVec.X/2;
+								tempVec.Y = tempVec.Y/2;
+								if(tempDist < Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].Size * 1.5f)
+								{
+									tempVec.X = tempVec.X/32;
+									tempVec.Y = tempVec.Y/32;
+								}
+							}
+							// Enemy rings close a tenth of the gap per frame after the same
+							// damping, half the player chain's rate.
+							Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].Pos.X+=tempVec.X/10;
+							Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].Pos.Y+=tempVec.Y/10;
 						}
 					}
 				}
