@@ -672,8 +672,8 @@ namespace G_Flow
 					// Each frame the offset is nudged toward the point (240, 294), the centre of
 					// the 480 by 588 client size set in InitializeComponent. At x = 480 the X
 					// offset loses 240/16384, about 0.015 per frame.
-					Enemys[tempEnemyCount].OffsetX-=((float)(Enemys[tempEnemyCount].Pos.X-240)/16384);
-					Enemys[tempEnemyCount].OffsetY-=((float)(Enemys[tempEnemyCount].Pos.Y-294)/16384);
+					Enemys[tempEnemyCount].OffsetX-=((Enemys[tempEnemyCount].Pos.X-240)/16384);
+					Enemys[tempEnemyCount].OffsetY-=((Enemys[tempEnemyCount].Pos.Y-294)/16384);
 				
 					// Movement scales with elapsed time: an offset of 5 over a 40 ms frame moves
 					// 5*40/64 = 3.125 pixels.
@@ -794,8 +794,8 @@ namespace G_Flow
 							// Freed rings are pulled toward the same point four times as hard as
 							// live enemies (4096 rather than 16384), so uncollected rings drift
 							// inward.
-							Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].OffsetX-=((float)(Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].Pos.X-240)/4096);
-							Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].OffsetY-=((float)(Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].Pos.Y-294)/4096);
+							Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].OffsetX-=((Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].Pos.X-240)/4096);
+							Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].OffsetY-=((Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].Pos.Y-294)/4096);
 				
 							Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].Pos.X+=Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].OffsetX*millisecondsElapsed/64;
 							Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].Pos.Y+=Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].OffsetY*millisecondsElapsed/64;
