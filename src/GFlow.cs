@@ -754,8 +754,8 @@ namespace G_Flow
 							}
 							// Enemy rings close a tenth of the gap per frame after the same
 							// damping, half the player chain's rate.
-							Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].Pos.X+=tempVec.X/10;
-							Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].Pos.Y+=tempVec.Y/10;
+							Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].Pos.X+=tempVec.X/PartFollowSpeed;
+							Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddons].Pos.Y+=tempVec.Y/PartFollowSpeed;
 						}
 					}
 				}
