@@ -34,7 +34,7 @@ namespace G_Flow
 		private System.Drawing.Pen GreyLine = new System.Drawing.Pen(System.Drawing.Color.Gray,3);
 		private System.Drawing.Pen RedLine = new System.Drawing.Pen(System.Drawing.Color.Red,4);
 		private System.Drawing.Pen BlueLine = new System.Drawing.Pen(System.Drawing.Color.Blue,2);
-		private System.Drawing.Pen CyanLine = new System.Drawing.Pen(System.Drawing.Color.DarkGray,3);
+		private System.Drawing.Pen DarkGrayLine = new System.Drawing.Pen(System.Drawing.Color.DarkGray,3);
 
 		private HTCGSensor mySensor = new HTCGSensor();
 		private int myLastPaint = Environment.TickCount;
@@ -507,7 +507,7 @@ namespace G_Flow
 								tempVec = new Vector2D(playerOne.PlayersAddons[tempPAdd-1].Pos.X,playerOne.PlayersAddons[tempPAdd-1].Pos.Y);
 								tempVec2 = new Vector2D(playerOne.PlayersAddons[tempPAdd].Pos.X, playerOne.PlayersAddons[tempPAdd].Pos.Y);
 							}
-							myBackBufferGraphics.DrawLine(CyanLine,(int)Math.Round(tempVec.X),(int)Math.Round(tempVec.Y),(int)Math.Round(tempVec2.X),(int)Math.Round(tempVec2.Y));
+							myBackBufferGraphics.DrawLine(DarkGrayLine,(int)Math.Round(tempVec.X),(int)Math.Round(tempVec.Y),(int)Math.Round(tempVec2.X),(int)Math.Round(tempVec2.Y));
 						}
 				}
 			}
@@ -906,7 +906,7 @@ namespace G_Flow
 				GreyLine.Dispose();
 				RedLine.Dispose();
 				BlueLine.Dispose();
-				CyanLine.Dispose();
+				DarkGrayLine.Dispose();
 				PlayerBrushRed.Dispose();
 				TextBrushBlue.Dispose();
 				myFont.Dispose();
