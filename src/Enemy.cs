@@ -6,7 +6,7 @@ namespace G_Flow
 		/// <summary>
 		/// True while the enemy is alive; ramming it sets this to false.
 		/// </summary>
-		public bool DOA;
+		public bool IsAlive;
 		public float OffsetX;
 		public float OffsetY;
 		public float TargetOffsetX;
@@ -18,10 +18,10 @@ namespace G_Flow
 		/// </summary>
 		public float SteerSpeed = 0.1f;
 
-		public Enemy(int x, int y, int sizeX, int sizeY, int health, int maxHealth, bool doa)
+		public Enemy(int x, int y, int sizeX, int sizeY, int health, int maxHealth, bool isAlive)
 			: base(x, y, sizeX, sizeY, health, maxHealth)
 		{
-			DOA = doa;
+			IsAlive = isAlive;
 		}
 	}
 }

@@ -409,10 +409,10 @@ namespace G_Flow
 					{
 						for(int tempEndAddon = 0; tempEndAddon < 2; tempEndAddon ++)
 						{
-							// Only type 0 rings on an enemy already rammed (DOA false) can be
+							// Only type 0 rings on an enemy already rammed (IsAlive false) can be
 							// collected. The box reaches a full Size on each side of the ring
 							// centre and is tested against the player's centre only.
-							if(Enemys[tempEnd].DOA == false && Enemys[tempEnd].EnemyAddons[tempEndAddon].AddonType == 0)
+							if(Enemys[tempEnd].IsAlive == false && Enemys[tempEnd].EnemyAddons[tempEndAddon].AddonType == 0)
 							{
 								if(playerOne.Pos.X > Enemys[tempEnd].EnemyAddons[tempEndAddon].Pos.X-Enemys[tempEnd].EnemyAddons[tempEndAddon].Size &&
 									playerOne.Pos.X < Enemys[tempEnd].EnemyAddons[tempEndAddon].Pos.X+Enemys[tempEnd].EnemyAddons[tempEndAddon].Size &&
@@ -451,15 +451,15 @@ namespace G_Flow
 							playerOne.Pos.X < Enemys[tempEnd].Pos.X + Enemys[tempEnd].SizeX &&
 							playerOne.Pos.Y > Enemys[tempEnd].Pos.Y - Enemys[tempEnd].SizeY &&
 							playerOne.Pos.Y < Enemys[tempEnd].Pos.Y + Enemys[tempEnd].SizeY &&
-							Enemys[tempEnd].DOA == true)
+							Enemys[tempEnd].IsAlive == true)
 						{
 								Highscore+=200;
-								Enemys[tempEnd].DOA = false;
+								Enemys[tempEnd].IsAlive = false;
 								for(int tempEnemyWaves = 0; tempEnemyWaves < 2; tempEnemyWaves++)
 								{
 									// Ramming turns the enemy's type 1 rings into collectable type
 									// 0. Rings that were already type 0 become collectable at the
-									// same moment, since collection requires DOA false.
+									// same moment, since collection requires IsAlive false.
 									if( Enemys[tempEnd].EnemyAddons[tempEnemyWaves].AddonType == 1)
 										Enemys[tempEnd].EnemyAddons[tempEnemyWaves].AddonType = 0;
 								}
@@ -526,7 +526,7 @@ namespace G_Flow
 		{
 			for(int tempEnemyCount = 0; tempEnemyCount < MaxEnemys; tempEnemyCount ++)
 			{
-				if(Enemys[tempEnemyCount].DOA == true)
+				if(Enemys[tempEnemyCount].IsAlive == true)
 				{
 					// Live enemies are clamped and given a new heading. After ramming, only their
 					// type 0 rings are clamped, with the offset zeroed on the axis that hit.
@@ -667,7 +667,7 @@ namespace G_Flow
 			for(int tempEnemyCount = 0; tempEnemyCount < MaxEnemys; tempEnemyCount ++)
 			{
 				//-------Update Enemy That Was Not Hit Yet------------
-				if(Enemys[tempEnemyCount].DOA == true)
+				if(Enemys[tempEnemyCount].IsAlive == true)
 				{
 					// Each frame the offset is nudged toward the point (240, 294), the centre of
 					// the 480 by 588 client size set in InitializeComponent. At x = 480 the X
@@ -762,7 +762,7 @@ namespace G_Flow
 
 					
 				//----------Update Addons For Enemys------
-				if(Enemys[tempEnemyCount].DOA == false)
+				if(Enemys[tempEnemyCount].IsAlive == false)
 				{
 					for(int tempEnemyAddons = 0; tempEnemyAddons < 2; tempEnemyAddons ++)
 					{
@@ -838,28 +838,28 @@ namespace G_Flow
 			{
 				// Live enemies show a red outline with grey type 1 rings. Rammed enemies lose the
 				// body and show only blue type 0 rings until collected.
-				if(Enemys[tempEnemyCount].DOA == true)
+				if(Enemys[tempEnemyCount].IsAlive == true)
 				{
 					//---------Render Enemy Addons---(grey)-------
-					for(int tempDoaAddon = 0; tempDoaAddon < 2; tempDoaAddon ++)
+					for(int tempEnemyAddon = 0; tempEnemyAddon < 2; tempEnemyAddon ++)
 					{
-						if(Enemys[tempEnemyCount].EnemyAddons[tempDoaAddon].AddonType == 1)
+						if(Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddon].AddonType == 1)
 						{
-							myBackBufferGraphics.DrawEllipse(GreyLine,(int)Math.Round(Enemys[tempEnemyCount].EnemyAddons[tempDoaAddon].Pos.X - (Enemys[tempEnemyCount].EnemyAddons[tempDoaAddon].Size/2)),
-								(int)Math.Round(Enemys[tempEnemyCount].EnemyAddons[tempDoaAddon].Pos.Y - (Enemys[tempEnemyCount].EnemyAddons[tempDoaAddon].Size/2)),Enemys[tempEnemyCount].EnemyAddons[tempDoaAddon].CurrentSize/2,Enemys[tempEnemyCount].EnemyAddons[tempDoaAddon].CurrentSize/2);
+							myBackBufferGraphics.DrawEllipse(GreyLine,(int)Math.Round(Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddon].Pos.X - (Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddon].Size/2)),
+								(int)Math.Round(Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddon].Pos.Y - (Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddon].Size/2)),Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddon].CurrentSize/2,Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddon].CurrentSize/2);
 							if(DrawLines == true)
 							{
 								Vector2D tempVec = new Vector2D(0,0);
 								Vector2D tempVec2 = new Vector2D(0,0);
-								if(tempDoaAddon == 0)
+								if(tempEnemyAddon == 0)
 								{
 									tempVec = new Vector2D(Enemys[tempEnemyCount].Pos.X,Enemys[tempEnemyCount].Pos.Y);
-									tempVec2 = new Vector2D(Enemys[tempEnemyCount].EnemyAddons[tempDoaAddon].Pos.X, Enemys[tempEnemyCount].EnemyAddons[tempDoaAddon].Pos.Y);
+									tempVec2 = new Vector2D(Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddon].Pos.X, Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddon].Pos.Y);
 								}
 								else
 								{
-									tempVec = new Vector2D(Enemys[tempEnemyCount].EnemyAddons[tempDoaAddon-1].Pos.X,Enemys[tempEnemyCount].EnemyAddons[tempDoaAddon-1].Pos.Y);
-									tempVec2 = new Vector2D(Enemys[tempEnemyCount].EnemyAddons[tempDoaAddon].Pos.X, Enemys[tempEnemyCount].EnemyAddons[tempDoaAddon].Pos.Y);
+									tempVec = new Vector2D(Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddon-1].Pos.X,Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddon-1].Pos.Y);
+									tempVec2 = new Vector2D(Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddon].Pos.X, Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddon].Pos.Y);
 								}
 								myBackBufferGraphics.DrawLine(GreyLine,(int)Math.Round(tempVec.X),(int)Math.Round(tempVec.Y),(int)Math.Round(tempVec2.X),(int)Math.Round(tempVec2.Y));
 							}
@@ -870,14 +870,14 @@ namespace G_Flow
 				}
 
 				//---------Render Enemy Addons---(blue)------
-				if(Enemys[tempEnemyCount].DOA == false)
+				if(Enemys[tempEnemyCount].IsAlive == false)
 				{
-					for(int tempDoaAddon = 0; tempDoaAddon < 2; tempDoaAddon ++)
+					for(int tempEnemyAddon = 0; tempEnemyAddon < 2; tempEnemyAddon ++)
 					{
-						if(Enemys[tempEnemyCount].EnemyAddons[tempDoaAddon].AddonType == 0)
+						if(Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddon].AddonType == 0)
 						{
-							myBackBufferGraphics.DrawEllipse(BlueLine,(int)Math.Round(Enemys[tempEnemyCount].EnemyAddons[tempDoaAddon].Pos.X - (Enemys[tempEnemyCount].EnemyAddons[tempDoaAddon].Size/2)),
-								(int)Math.Round(Enemys[tempEnemyCount].EnemyAddons[tempDoaAddon].Pos.Y - (Enemys[tempEnemyCount].EnemyAddons[tempDoaAddon].Size/2)),Enemys[tempEnemyCount].EnemyAddons[tempDoaAddon].CurrentSize/2,Enemys[tempEnemyCount].EnemyAddons[tempDoaAddon].CurrentSize/2);
+							myBackBufferGraphics.DrawEllipse(BlueLine,(int)Math.Round(Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddon].Pos.X - (Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddon].Size/2)),
+								(int)Math.Round(Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddon].Pos.Y - (Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddon].Size/2)),Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddon].CurrentSize/2,Enemys[tempEnemyCount].EnemyAddons[tempEnemyAddon].CurrentSize/2);
 						}
 					}
 				}

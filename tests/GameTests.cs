@@ -87,7 +87,7 @@ namespace G_Flow.Tests
 			Assert.Equal(240, Player.Pos.X);
 			Assert.Equal(294, Player.Pos.Y);
 			Assert.Equal(2, Player.PlayersAddons.Count(ring => ring.AddonType == 1));
-			Assert.Equal(20, Enemys.Count(enemy => enemy.DOA));
+			Assert.Equal(20, Enemys.Count(enemy => enemy.IsAlive));
 			Assert.Equal(40, ((Timer)Field("myTimer")).Interval);
 
 			Paint();
@@ -152,7 +152,7 @@ namespace G_Flow.Tests
 			Paint();
 
 			Assert.Equal(200, Score);
-			Assert.False(enemy.DOA);
+			Assert.False(enemy.IsAlive);
 			Assert.Equal(0, enemy.EnemyAddons[0].AddonType);
 			Assert.Equal(new[] { 1, 1, 1, 2 }, Player.PlayersAddons.Take(4).Select(ring => ring.AddonType));
 		}
@@ -173,7 +173,7 @@ namespace G_Flow.Tests
 		public void AFreedRingScores75OnceIsRemovedAndThickensTheChain()
 		{
 			Enemy enemy = Enemys[0];
-			enemy.DOA = false;
+			enemy.IsAlive = false;
 			enemy.EnemyAddons[0].AddonType = 0;
 			enemy.EnemyAddons[0].Pos = new Vector2D(240, 294);
 			// Both active rings of the chain check the touch in the same frame.
@@ -205,7 +205,7 @@ namespace G_Flow.Tests
 		public void AFreedRingSteersTowardItsOwnHeading()
 		{
 			Enemy enemy = Enemys[0];
-			enemy.DOA = false;
+			enemy.IsAlive = false;
 			enemy.TargetOffsetX = -3;
 			enemy.TargetOffsetY = 3;
 			PlayerAddon ring = enemy.EnemyAddons[0];
@@ -231,7 +231,7 @@ namespace G_Flow.Tests
 
 			Click("menuItem6");
 			Assert.Equal(0, Score);
-			Assert.Equal(20, Enemys.Count(enemy => enemy.DOA));
+			Assert.Equal(20, Enemys.Count(enemy => enemy.IsAlive));
 			Assert.Equal(2, Player.PlayersAddons.Count(ring => ring.AddonType == 1));
 			Assert.Equal(240, Player.Pos.X);
 			Assert.True((bool)Field("IsDebugOn"));
