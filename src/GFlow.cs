@@ -405,31 +405,31 @@ namespace G_Flow
 					playerOne.PlayersAddons[tempA].Pos.X+=tempVec.X/5;
 					playerOne.PlayersAddons[tempA].Pos.Y+=tempVec.Y/5;
 					//---------Check For Enemy Collision------
-					for(int tempEnd = 0; tempEnd < MaxEnemys; tempEnd++)
+					for(int tempEnemy = 0; tempEnemy < MaxEnemys; tempEnemy++)
 					{
-						for(int tempEndAddon = 0; tempEndAddon < 2; tempEndAddon ++)
+						for(int tempEnemyAddon = 0; tempEnemyAddon < 2; tempEnemyAddon ++)
 						{
 							// Only type 0 rings on an enemy already rammed (IsAlive false) can be
 							// collected. The box reaches a full Size on each side of the ring
 							// centre and is tested against the player's centre only.
-							if(Enemys[tempEnd].IsAlive == false && Enemys[tempEnd].EnemyAddons[tempEndAddon].AddonType == 0)
+							if(Enemys[tempEnemy].IsAlive == false && Enemys[tempEnemy].EnemyAddons[tempEnemyAddon].AddonType == 0)
 							{
-								if(playerOne.Pos.X > Enemys[tempEnd].EnemyAddons[tempEndAddon].Pos.X-Enemys[tempEnd].EnemyAddons[tempEndAddon].Size &&
-									playerOne.Pos.X < Enemys[tempEnd].EnemyAddons[tempEndAddon].Pos.X+Enemys[tempEnd].EnemyAddons[tempEndAddon].Size &&
-									playerOne.Pos.Y > Enemys[tempEnd].EnemyAddons[tempEndAddon].Pos.Y-Enemys[tempEnd].EnemyAddons[tempEndAddon].Size &&
-									playerOne.Pos.Y < Enemys[tempEnd].EnemyAddons[tempEndAddon].Pos.Y+Enemys[tempEnd].EnemyAddons[tempEndAddon].Size)
+								if(playerOne.Pos.X > Enemys[tempEnemy].EnemyAddons[tempEnemyAddon].Pos.X-Enemys[tempEnemy].EnemyAddons[tempEnemyAddon].Size &&
+									playerOne.Pos.X < Enemys[tempEnemy].EnemyAddons[tempEnemyAddon].Pos.X+Enemys[tempEnemy].EnemyAddons[tempEnemyAddon].Size &&
+									playerOne.Pos.Y > Enemys[tempEnemy].EnemyAddons[tempEnemyAddon].Pos.Y-Enemys[tempEnemy].EnemyAddons[tempEnemyAddon].Size &&
+									playerOne.Pos.Y < Enemys[tempEnemy].EnemyAddons[tempEnemyAddon].Pos.Y+Enemys[tempEnemy].EnemyAddons[tempEnemyAddon].Size)
 								{
 									Highscore+=75;
 									// Type 2 takes the ring out of every update, render and
 									// collision path here, so each ring scores its 75 only once.
-									Enemys[tempEnd].EnemyAddons[tempEndAddon].AddonType = 2;
-									for(int tempEnemyCount = 0; tempEnemyCount < 23; tempEnemyCount++)
+									Enemys[tempEnemy].EnemyAddons[tempEnemyAddon].AddonType = 2;
+									for(int tempPlayerAddon = 0; tempPlayerAddon < 23; tempPlayerAddon++)
 									{
 										// Every slot, active or not, gains one Health per
 										// collected ring. Health sets the pen width, Health/2 for
 										// this flash and Health/4 in renderPlayer, so the chain
 										// thickens as rings are collected.
-										playerOne.PlayersAddons[tempEnemyCount].Health+=1;
+										playerOne.PlayersAddons[tempPlayerAddon].Health+=1;
 									}
 									// This flash goes straight into the back buffer during the
 									// update, after Clear and before enemies and player are
@@ -447,21 +447,21 @@ namespace G_Flow
 							}
 						}
 						//----------Check Enemy body Hit-------
-						if(playerOne.Pos.X > Enemys[tempEnd].Pos.X - Enemys[tempEnd].SizeX &&
-							playerOne.Pos.X < Enemys[tempEnd].Pos.X + Enemys[tempEnd].SizeX &&
-							playerOne.Pos.Y > Enemys[tempEnd].Pos.Y - Enemys[tempEnd].SizeY &&
-							playerOne.Pos.Y < Enemys[tempEnd].Pos.Y + Enemys[tempEnd].SizeY &&
-							Enemys[tempEnd].IsAlive == true)
+						if(playerOne.Pos.X > Enemys[tempEnemy].Pos.X - Enemys[tempEnemy].SizeX &&
+							playerOne.Pos.X < Enemys[tempEnemy].Pos.X + Enemys[tempEnemy].SizeX &&
+							playerOne.Pos.Y > Enemys[tempEnemy].Pos.Y - Enemys[tempEnemy].SizeY &&
+							playerOne.Pos.Y < Enemys[tempEnemy].Pos.Y + Enemys[tempEnemy].SizeY &&
+							Enemys[tempEnemy].IsAlive == true)
 						{
 								Highscore+=200;
-								Enemys[tempEnd].IsAlive = false;
+								Enemys[tempEnemy].IsAlive = false;
 								for(int tempEnemyWaves = 0; tempEnemyWaves < 2; tempEnemyWaves++)
 								{
 									// Ramming turns the enemy's type 1 rings into collectable type
 									// 0. Rings that were already type 0 become collectable at the
 									// same moment, since collection requires IsAlive false.
-									if( Enemys[tempEnd].EnemyAddons[tempEnemyWaves].AddonType == 1)
-										Enemys[tempEnd].EnemyAddons[tempEnemyWaves].AddonType = 0;
+									if( Enemys[tempEnemy].EnemyAddons[tempEnemyWaves].AddonType == 1)
+										Enemys[tempEnemy].EnemyAddons[tempEnemyWaves].AddonType = 0;
 								}
 								// Only the first spare slot (type 2) becomes active, so each kill
 								// adds one ring. Because slots are filled lowest first, active
