@@ -58,7 +58,7 @@ namespace G_Flow
 		
 		private Player playerOne;
 		private Enemy[] Enemys;
-		private int Highscore;
+		private int Score;
 		private System.Windows.Forms.ContextMenu contextMenu1;
 		private System.Windows.Forms.MenuItem menuItem3;
 		private System.Windows.Forms.MenuItem menuItem7;
@@ -250,7 +250,7 @@ namespace G_Flow
 			renderPlayer();
 
 			myBackBufferGraphics.DrawString("Score: ", myFont, TextBrushBlue, 260, 0);
-			myBackBufferGraphics.DrawString(Highscore.ToString(), myFont, TextBrushBlue, 360, 0);
+			myBackBufferGraphics.DrawString(Score.ToString(), myFont, TextBrushBlue, 360, 0);
 			if(ShowFrameRate)
 			{
 				// With 40 ms between paints this shows 25.
@@ -419,7 +419,7 @@ namespace G_Flow
 									playerOne.Pos.Y > Enemys[tempEnemy].EnemyAddons[tempEnemyAddon].Pos.Y-Enemys[tempEnemy].EnemyAddons[tempEnemyAddon].Size &&
 									playerOne.Pos.Y < Enemys[tempEnemy].EnemyAddons[tempEnemyAddon].Pos.Y+Enemys[tempEnemy].EnemyAddons[tempEnemyAddon].Size)
 								{
-									Highscore+=75;
+									Score+=75;
 									// Type 2 takes the ring out of every update, render and
 									// collision path here, so each ring scores its 75 only once.
 									Enemys[tempEnemy].EnemyAddons[tempEnemyAddon].AddonType = 2;
@@ -453,7 +453,7 @@ namespace G_Flow
 							playerOne.Pos.Y < Enemys[tempEnemy].Pos.Y + Enemys[tempEnemy].SizeY &&
 							Enemys[tempEnemy].IsAlive == true)
 						{
-								Highscore+=200;
+								Score+=200;
 								Enemys[tempEnemy].IsAlive = false;
 								for(int tempEnemyWaves = 0; tempEnemyWaves < 2; tempEnemyWaves++)
 								{
@@ -1091,7 +1091,7 @@ namespace G_Flow
 
 		private void menuItem6_Click(object sender, System.EventArgs e)
 		{
-			Highscore = 0;
+			Score = 0;
 			CreatePlayerAndEnemys();
 		}
 

@@ -36,7 +36,7 @@ namespace G_Flow.Tests
 
 		private Player Player { get { return (Player)Field("playerOne"); } }
 		private Enemy[] Enemys { get { return (Enemy[])Field("Enemys"); } }
-		private int Score { get { return (int)Field("Highscore"); } }
+		private int Score { get { return (int)Field("Score"); } }
 
 		private static void Tilt(int x, int y)
 		{
