@@ -48,7 +48,7 @@ namespace G_Flow
 		private const int maxPlayerSpeed = 150;
 		private const int maxAccel = 10;
 		private const int PartFollowSpeed = 10;
-		private const int MYPS = 12;
+		private const int AddonSize = 12;
 		private const int MaxEnemys = 20;
 		/// <summary>
 		/// A random target component must reach a size of at least Speed minus this value, or it is
@@ -113,7 +113,7 @@ namespace G_Flow
 				bool upOrDown = false;
 				if(MyRandom.Next(0,2) > 0)
 					upOrDown = true;
-				playerOne.PlayersAddons[tempInt] = new PlayerAddon(playerOne.Pos.X,playerOne.Pos.Y,MYPS,MyRandom.Next(6,18),upOrDown,12.0f,2);
+				playerOne.PlayersAddons[tempInt] = new PlayerAddon(playerOne.Pos.X,playerOne.Pos.Y,AddonSize,MyRandom.Next(6,18),upOrDown,12.0f,2);
 			}
 			// Only the first two slots are made active (type 1), so the chain starts with two
 			// rings and kills fill the rest one at a time.
@@ -132,7 +132,7 @@ namespace G_Flow
 					bool upOrDown = false;
 					if(MyRandom.Next(0,2) > 0)
 						upOrDown = true;
-					Enemys[tempEnemyCount].EnemyAddons[tempAddonCount] = new PlayerAddon(Enemys[tempEnemyCount].Pos.X,Enemys[tempEnemyCount].Pos.Y,MYPS,MyRandom.Next(6,18),upOrDown,100.0f,2);
+					Enemys[tempEnemyCount].EnemyAddons[tempAddonCount] = new PlayerAddon(Enemys[tempEnemyCount].Pos.X,Enemys[tempEnemyCount].Pos.Y,AddonSize,MyRandom.Next(6,18),upOrDown,100.0f,2);
 					// Each enemy ring is randomly type 0 or 1, as Next's upper bound is exclusive.
 					// Type 0 rings on a live enemy are neither moved nor drawn until the enemy is
 					// rammed.
