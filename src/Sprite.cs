@@ -11,7 +11,7 @@ namespace G_Flow
 		public int SizeY;
 		public int SizeXDiv2;
 		public int SizeYDiv2;
-		// Kept as given; the game reads neither.
+		// The game reads neither.
 		public int Health;
 		public int MaxHealth;
 
